@@ -13,8 +13,6 @@ using System;
 using Google.Protobuf.Collections;
 using Mirror;
 using GameProtobuf;
-using Character;
-using COMMUNICATION_LIBRARY;
 
 public class CollectionManager : MonoBehaviour
 {
@@ -90,7 +88,7 @@ public class CollectionManager : MonoBehaviour
                 }
                 else if (item.kind == (int)Collection.Types.Type.Knowlegdecrypto)
                 {
-                    if (collection.Type == Collection.Types.Type.Knowlegdecrypto || collection.Type == Collection.Types.Type.Fakenews)
+                    if (collection.Type == (ulong)Collection.Types.Type.Knowlegdecrypto || collection.Type == (ulong)Collection.Types.Type.Fakenews)
                     {
                         totalOfKind += (int)collection.Total;
                         pickedOfKind += (int)collection.Ammount;

@@ -137,7 +137,7 @@ public class ComputerUIManager : MonoBehaviour
     /// Does nothing when there is no email panel. Otherwise it enables the email button and passes
     /// the item and its index to EmailUIManager.
     /// </summary>
-    public void SetEmailContent(WorldItem item, int index)
+    public void SetEmailContent(GameProtobuf.WorldItem item, int index)
     {
         if(EmailMenu == null)
         {
@@ -147,7 +147,7 @@ public class ComputerUIManager : MonoBehaviour
 
         EmailMenu.GetComponent<EmailUIManager>().SetContent(item, index);
     }
-    public void SetLoginContent(WorldItem item, int index)
+    public void SetLoginContent(GameProtobuf.WorldItem item, int index)
     {
         if(PopupMenu == null)
         {
@@ -156,7 +156,7 @@ public class ComputerUIManager : MonoBehaviour
 
         PopupMenu.GetComponent<PopupUIManager>().SetContent(item, index);
     }
-    public void SetCryptoContent(WorldItem item, int index)
+    public void SetCryptoContent(GameProtobuf.WorldItem item, int index)
     {
         if(TerminalMenu == null)
         {
@@ -183,7 +183,7 @@ public class ComputerUIManager : MonoBehaviour
     /// <summary>
     /// Unlike email and terminal, the Jello panel opens as soon as its content arrives.
     /// </summary>
-    public void SetJelloContent(WorldItem item, int index)
+    public void SetJelloContent(GameProtobuf.WorldItem item, int index)
     {
         if(JelloMenu == null)
         {

@@ -10,7 +10,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using GameProtobuf;
 using Mirror;
 using Cinemachine;
 using UnityEngine.SceneManagement;

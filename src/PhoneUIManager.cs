@@ -16,7 +16,7 @@ public class PhoneUIManager : MonoBehaviour
     private string pass = "[PASS]";
     private string fail = "[FAIL]";
 
-    public WorldItem gameItem;
+    public GameProtobuf.WorldItem gameItem;
 
     public int ItemIndex;
 
@@ -89,7 +89,7 @@ public class PhoneUIManager : MonoBehaviour
     }
 
 
-    public void SetContent(WorldItem item, int index)
+    public void SetContent(GameProtobuf.WorldItem item, int index)
     {
         Debug.Log("PHONE SetContent " + item.Type.ToString());
 

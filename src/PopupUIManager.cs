@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Mirror;
+using GameProtobuf;
 
 public class PopupUIManager : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using GameProtobuf;
 using Mirror;
 using Unity;
 using UnityEngine;

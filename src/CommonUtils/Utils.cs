@@ -102,6 +102,7 @@ namespace CommonUtils
             using (var request = new UnityWebRequest(url, "POST"))
             {
                 request.uploadHandler = new UploadHandlerRaw(inData);
+                request.certificateHandler = new AcceptAllCertificatesSignedWithASpecificPublicKey();
                 request.SetRequestHeader("Content-Type", "application/json");
 
                 // response

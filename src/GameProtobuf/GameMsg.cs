@@ -48,7 +48,7 @@ namespace GameProtobuf {
 
     /// <summary>Field number for the "status" field.</summary>
     public const int StatusFieldNumber = 1;
-    private global::GameProtobuf.GameStatus status_ = global::GameProtobuf.GameStatus.Ok;
+    private global::GameProtobuf.GameStatus status_ = global::GameProtobuf.GameStatus.Success;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     public global::GameProtobuf.GameStatus Status {
       get { return status_; }
@@ -113,7 +113,7 @@ namespace GameProtobuf {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     public override int GetHashCode() {
       int hash = 1;
-      if (Status != global::GameProtobuf.GameStatus.Ok) hash ^= Status.GetHashCode();
+      if (Status != global::GameProtobuf.GameStatus.Success) hash ^= Status.GetHashCode();
       if (Type != global::GameProtobuf.GameMsg.Types.GameType.None) hash ^= Type.GetHashCode();
       if (Err.Length != 0) hash ^= Err.GetHashCode();
       if (Data.Length != 0) hash ^= Data.GetHashCode();
@@ -130,7 +130,7 @@ namespace GameProtobuf {
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     public void WriteTo(pb::CodedOutputStream output) {
-      if (Status != global::GameProtobuf.GameStatus.Ok) {
+      if (Status != global::GameProtobuf.GameStatus.Success) {
         output.WriteRawTag(8);
         output.WriteEnum((int) Status);
       }
@@ -154,7 +154,7 @@ namespace GameProtobuf {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     public int CalculateSize() {
       int size = 0;
-      if (Status != global::GameProtobuf.GameStatus.Ok) {
+      if (Status != global::GameProtobuf.GameStatus.Success) {
         size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) Status);
       }
       if (Type != global::GameProtobuf.GameMsg.Types.GameType.None) {
@@ -177,7 +177,7 @@ namespace GameProtobuf {
       if (other == null) {
         return;
       }
-      if (other.Status != global::GameProtobuf.GameStatus.Ok) {
+      if (other.Status != global::GameProtobuf.GameStatus.Success) {
         Status = other.Status;
       }
       if (other.Type != global::GameProtobuf.GameMsg.Types.GameType.None) {
