@@ -225,6 +225,7 @@ public class InventoryManager : MonoBehaviour {
                 new Vector3(playerObject.transform.position.x, playerObject.transform.position.y + 0.5f, playerObject.transform.position.z),
                 Quaternion.identity) as GameObject;
             iObject.transform.localScale = new Vector3(item.scale, item.scale, item.scale);
+            iObject.GetComponent<WorldItem>().ItemIndex = (int)InventoryItemsByIndex[index];
             GameObject worldItemManagerObject = GameObject.FindWithTag("InstanceWorldItems");
             iObject.transform.parent = worldItemManagerObject.transform;
         }

@@ -227,7 +227,7 @@ public class MainMenuManager : MonoBehaviour {
 
         if (serverPlayer == null || serverPlayer.Transform.Position.Count <= 0)
         {
-            sceneChanger.LoadSceneFromGameMenu("GameMain", "NewGameBtn");
+            sceneChanger.LoadSceneFromGameMenu("GameMain", "LoadGameBtn");
         }
         else
         {

@@ -55,7 +55,7 @@ public static class LogicServer
             case "new-player":
                 var p = PlayerData.Parser.ParseFrom(body);
                 var world = JsonParser.Default.Parse<WorldItems>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "world.json")));
-                return Keep(store, new PlayerPackage { PlayerData = new PlayerData { Id = p.Id, Name = p.Name, Prefab = p.Prefab }, WorldItems = world });
+                return Keep(store, new PlayerPackage { PlayerData = new PlayerData { Id = p.Id, Name = p.Name, Prefab = p.Prefab, Transform = new Transform() }, WorldItems = world });
             case "load-game":
                 return store.TryGetValue(PlayerData.Parser.ParseFrom(body).Id, out var pkg) ? Package(pkg) : Status(GameStatus.Error);
             case "save-game":

@@ -1,0 +1,118 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The phone triggers, the question box and the Hacktron device on the campus (jobs 28-30).
+public class PhoneTests
+{
+    // Indexes in world.json.
+    const int Usb = 0, Sms = 6, Duo = 7, Question = 8, NoticeEmail = 11, PhishEmail = 12, Crypto = 14;
+    const string Solved = "It looks like I already solved this one.";
+
+    static string Shown(string name) => Game.Find<Text>(name).text;
+
+    static bool Done(int index) => !Game.Player.playerPkg.WorldItems.List[index].Enabled;
+
+    static bool Open(string name) => GameObject.Find(name) != null;
+
+    [Fact]
+    public void TextMessageReportPassesIgnoreFailsAndASolvedOneSaysSo()
+    {
+        Game.NewGame();
+        Game.Play("enter PhoneTrigger#1", "key Return");
+        Assert.Equal("From: +1 555 0100", Shown("PhoneFrom"));
+        Game.Play("click TxtShowBtn");
+        Assert.Equal("Your parcel is held. Pay the fee at http://parcel-fee.example/pay", Shown("PhoneDialogText"));
+        Game.Play("click TxtIgnoreBtn");
+        Assert.Equal("[FAIL]", Shown("PhoneResult"));
+        Assert.False(Done(Sms));
+        Game.Play("click TxtShowBtn", "click TxtReportBtn");
+        Assert.Equal("[PASS]", Shown("PhoneResult"));
+        Assert.True(Done(Sms));
+        Assert.Equal("1|1", Shown("SmsProgress"));
+
+        Game.Play("click PhoneExitBtn", "enter PhoneTrigger#1", "key Return");
+        Assert.False(Open("PhoneMenu"));
+        Assert.Equal(Solved, Shown("DialogText"));
+    }
+
+    [Fact]
+    public void DuoPushIgnorePassesReportFails()
+    {
+        Game.NewGame();
+        Game.Play("enter PhoneTrigger#2", "key Return", "click DuoReportBtn");
+        Assert.Equal("[FAIL]", Shown("PhoneResult"));
+        Assert.False(Open("DuoMenu"));
+        Assert.False(Done(Duo));
+        Game.Play("click PhoneExitBtn", "enter PhoneTrigger#2", "key Return", "click DuoIgnoreBtn");
+        Assert.Equal("[PASS]", Shown("PhoneResult"));
+        Assert.True(Done(Duo));
+    }
+
+    [Fact]
+    public void QuestionShowsItsChoicesPassesOnlyTheAnswerAndASolvedOneSaysSo()
+    {
+        Game.NewGame();
+        Game.Play("enter question", "key Return");
+        Assert.Equal("Which sign best marks a fake news story?", Shown("QuestionText"));
+        Assert.Equal("No sources, only outrage", Shown("AnswerBText"));
+        Assert.Equal("Several quoted experts", Shown("AnswerDText"));
+        Game.Play("click AnswerA");
+        Assert.Equal("[FAIL]", Shown("QuestionResult"));
+        Assert.False(Done(Question));
+        Game.Play("click AnswerB");
+        Assert.Equal("[PASS]", Shown("QuestionResult"));
+        Assert.True(Done(Question));
+        Assert.Equal("1|2", Shown("CryptoProgress"));
+
+        Game.Play("enter question", "key Return");
+        Assert.False(Open("QuestionBox"));
+        Assert.Equal(Solved, Shown("DialogText"));
+    }
+
+    [Fact]
+    public void EachAnswerPassesOnItsButtonAndTwoChoicesShowTwoButtons()
+    {
+        Player player = Game.NewGame();
+        foreach ((string answer, string button) in new[] { ("A", "AnswerA"), ("C", "AnswerC"), ("D", "AnswerD"), ("True", "AnswerA"), ("False", "AnswerB") })
+        {
+            GameProtobuf.WorldItem item = player.playerPkg.WorldItems.List[Question];
+            item.Enabled = true;
+            item.Question.Answer = answer;
+            if (answer.Length > 1) { item.Question.Choices.Clear(); item.Question.Choices.Add(new[] { "True", "False" }); }
+            Game.Play("enter question", "key Return");
+            Assert.Equal(answer.Length == 1, Open("AnswerC"));
+            Game.Play("click " + button);
+            Assert.Equal("[PASS]", Shown("QuestionResult"));
+            Game.Play("click QuestionExitBtn");
+        }
+    }
+
+    [Fact]
+    public void HacktronShowsCapturedFlagsThenTheFinalFlagAndExitRestoresTheCamera()
+    {
+        Player player = Game.NewGame();
+        GameObject playerCam = GameObject.FindWithTag("PlayerCamera");
+        HackatronTrigger device = Game.Find<HackatronTrigger>("Hacktron");
+        player.SetWorldItemByIndex(Sms);
+        Game.Play("enter Hacktron", "key Return");
+        Assert.False(playerCam.activeSelf);
+        Assert.True(device.VirtualCamera.activeSelf);
+        Game.Play("wait 1");
+        Assert.Equal("Captured Flags ...\n\nflag{smishing_reported}\n", Shown("FlagsText"));
+        Assert.Equal("1|5", Shown("CounterText"));
+        Assert.Equal(0.2f, Game.Find<Image>("Fillbar").fillAmount, 3);
+        Assert.False(Open("FinalFlagMenu"));
+
+        Game.Play("click HackatronExitBtn");
+        Assert.False(Open("HackatronMenu"));
+        Assert.True(playerCam.activeSelf);
+        Assert.False(device.VirtualCamera.activeSelf);
+
+        foreach (int index in new[] { Usb, Question, NoticeEmail, PhishEmail, Crypto }) player.SetWorldItemByIndex(index);
+        Game.Play("key Return", "wait 1");
+        Assert.False(Open("FlagMenu"));
+        Assert.Equal("flag{all_flags_captured}", Shown("FinalFlagText"));
+        Assert.Equal("6|6", Shown("CounterText"));
+    }
+}
