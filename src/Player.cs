@@ -129,13 +129,17 @@ public class Player : NetworkBehaviour
         }
 
         GameObject worldItemObject = GameObject.FindWithTag("WorldItemManager");
-        for (int i = 0; i < playerPkg.WorldItems.List.Count && worldItemObject != null; i++)
+        if (worldItemObject != null)
         {
-            GameProtobuf.WorldItem item = playerPkg.WorldItems.List[i];
-            if (item.Enabled && item.HasCoords && !inventory.Contains(i))
+            WorldItemManager worldItemManager = worldItemObject.GetComponent<WorldItemManager>();
+            for (int i = 0; i < playerPkg.WorldItems.List.Count; i++)
             {
-                Vector3 position = new Vector3((float)item.Transform.Position[0], (float)item.Transform.Position[1], (float)item.Transform.Position[2]);
-                worldItemObject.GetComponent<WorldItemManager>().AddItem((int)item.Type, item.Name, item.Transform.CurrentScene, item.TargetName, position, i);
+                GameProtobuf.WorldItem item = playerPkg.WorldItems.List[i];
+                if (item.Enabled && item.HasCoords && !inventory.Contains(i))
+                {
+                    Vector3 position = new Vector3((float)item.Transform.Position[0], (float)item.Transform.Position[1], (float)item.Transform.Position[2]);
+                    worldItemManager.AddItem((int)item.Type, item.Name, item.Transform.CurrentScene, item.TargetName, position, i);
+                }
             }
         }
         RpcPopulateInventory(inventory, kinds);
