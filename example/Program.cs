@@ -135,11 +135,21 @@ public static class Program
 
     static string At(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##}, {2:0.##})", p.x, p.y, p.z);
 
+    static readonly string[] Bools = { "IsPlayerMoving", "IsPlayerWalking" };
+    static readonly string[] AnimTriggers = { "PlayerPickup", "PlayerWave", "PlayerType", "PlayerGreet", "DoorOpen", "DoorClose" };
+
     static void Look()
     {
         Console.WriteLine("scene: " + SceneManager.GetActiveScene().name);
         GameObject avatar = GameObject.FindWithTag("Player");
         if (avatar != null) Console.WriteLine("avatar at " + At(avatar.transform.position));
+        // The animators' states, and the triggers set since the last look.
+        foreach (Animator an in Object.FindObjectsOfType<Animator>())
+        {
+            string[] on = Bools.Concat(AnimTriggers).Where(an.GetBool).ToArray();
+            if (on.Length > 0) Console.WriteLine("  animator " + Name(an) + ": " + string.Join(", ", on));
+            foreach (string t in AnimTriggers) an.ResetTrigger(t);
+        }
         Text[] texts = Object.FindObjectsOfType<Text>();
         foreach (Text t in texts.Where(t => !string.IsNullOrEmpty(t.text))) Console.WriteLine("  " + Label(t, texts) + ": " + t.text.Replace("\n", " | "));
         Image[] images = Object.FindObjectsOfType<Image>();

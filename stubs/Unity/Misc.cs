@@ -40,6 +40,7 @@ namespace UnityEngine
         public void SetBool(string name, bool value) => bools[name] = value;
         public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
         public void SetTrigger(string name) => bools[name] = true;
+        public void ResetTrigger(string name) => bools[name] = false;
     }
 
     public class Collider : Component { }
