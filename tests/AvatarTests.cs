@@ -5,7 +5,6 @@ using Object = UnityEngine.Object;
 
 public class AvatarTests
 {
-    static bool Shown(string name) => GameObject.Find(name) != null;
 
     [Fact]
     public void WalkJumpPickupAndWaveAnimateAndReachTheNetworkPlayer()
@@ -50,17 +49,17 @@ public class AvatarTests
         Game.Play("enter wifi", "key C", "walk 1 0 44");
         Assert.Equal(new[] { 3 }, inventory.InventoryItems);
         Assert.Equal(0f, GameObject.FindWithTag("Player").transform.position.y);
-        Assert.False(Shown("GameOverView"));
+        Assert.False(Game.Active("GameOverView"));
 
         Game.Play("walk 1 0 4");
-        Assert.True(Shown("GameOverView") && Shown("GameOverCamera"));
-        Assert.False(Shown("MainCamera") || Shown("Mainmenu"));
+        Assert.True(Game.Active("GameOverView") && Game.Active("GameOverCamera"));
+        Assert.False(Game.Active("MainCamera") || Game.Active("Mainmenu"));
         Assert.Null(player.playerPkg);
         Assert.Empty(inventory.InventoryItems);
         Assert.Empty(Object.FindObjectOfType<WorldItemManager>().wordItemStates);
         Game.Play("wait 2");
-        Assert.True(Shown("Mainmenu"));
-        Assert.False(Shown("GameOverView"));
+        Assert.True(Game.Active("Mainmenu"));
+        Assert.False(Game.Active("GameOverView"));
     }
 
     [Fact]

@@ -16,11 +16,8 @@ public class DeskTests
         return player;
     }
 
-    static string Shown(string name) => Game.Find<Text>(name).text;
 
-    static bool Done(int index) => !Game.Player.playerPkg.WorldItems.List[index].Enabled;
 
-    static bool Open(string name) => GameObject.Find(name) != null;
 
     static void Revisit() => Game.Play("click ComputerExitBtn", "key Return", "wait 2");
 
@@ -43,7 +40,7 @@ public class DeskTests
         Assert.Contains("DESK bldg_10_floor_1_scene Desk1", Game.Log);
         Assert.True(Game.Find<Button>("EmailOpenBtn").interactable);
         Assert.False(Game.Find<Button>("TerminalOpenBtn").interactable);
-        Assert.False(Open("JelloMenu"));
+        Assert.False(Game.Active("JelloMenu"));
 
         Game.Play("leave Desk1");
         Assert.True(playerCam.activeSelf);
@@ -56,25 +53,25 @@ public class DeskTests
     {
         AtDesk();
         Game.Play("click EmailOpenBtn");
-        Assert.Equal("from:payroll@corp-example.co", Shown("EmailFrom"));
+        Assert.Equal("from:payroll@corp-example.co", Game.TextOf("EmailFrom"));
         Game.Play("click EmailIgnoreBtn");
-        Assert.Equal("[FAIL]", Shown("EmailResult"));
-        Assert.False(Done(PhishEmail));
+        Assert.Equal("[FAIL]", Game.TextOf("EmailResult"));
+        Assert.False(Game.Done(PhishEmail));
         Game.Play("click EmailReportBtn");
-        Assert.Equal("[PASS]", Shown("EmailResult"));
-        Assert.True(Done(PhishEmail));
-        Assert.Equal("1|2", Shown("EmailProgress"));
+        Assert.Equal("[PASS]", Game.TextOf("EmailResult"));
+        Assert.True(Game.Done(PhishEmail));
+        Assert.Equal("1|2", Game.TextOf("EmailProgress"));
 
         Revisit();
         Game.Play("click EmailOpenBtn");
-        Assert.Equal("from:it-help@corp.example", Shown("EmailFrom"));
-        Assert.False(Open("EmailResult"));
+        Assert.Equal("from:it-help@corp.example", Game.TextOf("EmailFrom"));
+        Assert.False(Game.Active("EmailResult"));
         Game.Play("click EmailReportBtn");
-        Assert.Equal("[FAIL]", Shown("EmailResult"));
+        Assert.Equal("[FAIL]", Game.TextOf("EmailResult"));
         Game.Play("click EmailIgnoreBtn");
-        Assert.Equal("[PASS]", Shown("EmailResult"));
-        Assert.True(Done(NoticeEmail));
-        Assert.Equal("2|2", Shown("EmailProgress"));
+        Assert.Equal("[PASS]", Game.TextOf("EmailResult"));
+        Assert.True(Game.Done(NoticeEmail));
+        Assert.Equal("2|2", Game.TextOf("EmailProgress"));
     }
 
     [Fact]
@@ -82,14 +79,14 @@ public class DeskTests
     {
         AtDesk();
         Game.Play("click TerminalOpenBtn");
-        Assert.Equal("ROT13: fhafuvar", Shown("TerminalCipher"));
+        Assert.Equal("ROT13: fhafuvar", Game.TextOf("TerminalCipher"));
         Game.Play("type TerminalInput sunshin", "click TerminalReportBtn");
-        Assert.Equal("[FAIL]", Shown("TerminalResult"));
-        Assert.False(Done(Crypto));
+        Assert.Equal("[FAIL]", Game.TextOf("TerminalResult"));
+        Assert.False(Game.Done(Crypto));
         Game.Play("type TerminalInput SunShine", "click TerminalReportBtn");
-        Assert.Equal("[PASS]", Shown("TerminalResult"));
-        Assert.True(Done(Crypto));
-        Assert.Equal("1|2", Shown("CryptoProgress"));
+        Assert.Equal("[PASS]", Game.TextOf("TerminalResult"));
+        Assert.True(Game.Done(Crypto));
+        Assert.Equal("1|2", Game.TextOf("CryptoProgress"));
     }
 
     [Fact]
@@ -97,15 +94,15 @@ public class DeskTests
     {
         Player player = Game.NewGame();
         Game.Play("enter bldg_10_enter", "enter password", "key C");
-        Assert.True(Done(Password));
+        Assert.True(Game.Done(Password));
         Game.Play("enter Desk1", "key Return", "wait 2", "click JelloSubmitBtn", "click PopupOpenBtn");
         Assert.Equal(new[] { "Choose Password", "northwind adventure ctf 2!" },
             Game.Find<Dropdown>("PasswordDropdown").options.Select(o => o.text));
         Game.Play("click PopupSubmitBtn");
-        Assert.False(Open("PopupMenu"));
-        Assert.False(Done(Login));
+        Assert.False(Game.Active("PopupMenu"));
+        Assert.False(Game.Done(Login));
         Game.Play("click PopupOpenBtn", "choose PasswordDropdown 1", "click PopupSubmitBtn");
-        Assert.True(Done(Login));
+        Assert.True(Game.Done(Login));
 
         // No login item left at this desk: the popup unlocks the computer with the known password.
         Revisit();
@@ -124,14 +121,14 @@ public class DeskTests
         AtDesk();
         ComputerUIManager computer = Game.Find<ComputerUIManager>("ComputerUI");
         Assert.False(computer.IsLocked);
-        Assert.False(Open("PopupMenu"));
+        Assert.False(Game.Active("PopupMenu"));
         Game.Play("click JelloSubmitBtn");
-        Assert.True(Done(Jello));
-        Assert.True(Open("PopupMenu"));
-        Assert.Equal("Jello: the stapler is back in its jello. Submit to finish.", Shown("DialogText"));
+        Assert.True(Game.Done(Jello));
+        Assert.True(Game.Active("PopupMenu"));
+        Assert.Equal("Jello: the stapler is back in its jello. Submit to finish.", Game.TextOf("DialogText"));
 
         Revisit();
-        Assert.False(Open("JelloMenu"));
+        Assert.False(Game.Active("JelloMenu"));
         Assert.True(computer.IsLocked);
     }
 
@@ -139,7 +136,7 @@ public class DeskTests
     public void CollectionProgressCountsEachSolvedItem()
     {
         Player player = Game.NewGame();
-        string[] Progress() => new[] { "UsbProgress", "EmailProgress", "CryptoProgress", "SmsProgress" }.Select(Shown).ToArray();
+        string[] Progress() => new[] { "UsbProgress", "EmailProgress", "CryptoProgress", "SmsProgress" }.Select(Game.TextOf).ToArray();
         player.SetWorldItemByIndex(PhishEmail);
         Assert.Equal(new[] { "0|1", "1|2", "0|2", "0|1" }, Progress());
         player.SetWorldItemByIndex(Question);

@@ -64,4 +64,12 @@ public static class Game
     public static Player Player => NetworkClient.connection?.identity?.GetComponent<Player>();
 
     public static T Find<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
+
+    public static bool Active(string name) => GameObject.Find(name) != null;
+
+    public static string TextOf(string name) => Find<UnityEngine.UI.Text>(name).text;
+
+    public static bool Done(int index) => !Player.playerPkg.WorldItems.List[index].Enabled;
+
+    public static InventoryManager Inventory => GameUIManager.Instance.InventoryMenu.GetComponent<InventoryManager>();
 }

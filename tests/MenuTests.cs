@@ -8,11 +8,9 @@ using Object = UnityEngine.Object;
 
 public class MenuTests
 {
-    static bool Shown(string name) => GameObject.Find(name) != null;
     static Vector3 Avatar => GameObject.FindWithTag("Player").transform.position;
     static bool Placed(string item) => Object.FindObjectsOfType<WorldItem>().Any(w => w.name == item + "(Clone)");
     static string Scene => SceneManager.GetActiveScene().name;
-    static InventoryManager Inventory => GameUIManager.Instance.InventoryMenu.GetComponent<InventoryManager>();
 
     // Signs in again as the same user (a new game session) and clicks Load Game.
     static void SignInAndLoad(string id)
@@ -26,17 +24,17 @@ public class MenuTests
     {
         Game.Start(Guid.NewGuid().ToString("N"));
         Game.Play("click LoginBtn", "click HelpMenuBtn");
-        Assert.True(Shown("HelpMenu"));
+        Assert.True(Game.Active("HelpMenu"));
         Game.Play("click HelpExitBtn");
-        Assert.False(Shown("HelpMenu"));
-        Assert.True(Shown("Mainmenu"));
+        Assert.False(Game.Active("HelpMenu"));
+        Assert.True(Game.Active("Mainmenu"));
         Game.Play("click ExitGameBtn");
-        Assert.False(Shown("Mainmenu"));
+        Assert.False(Game.Active("Mainmenu"));
         Game.Play("click GameUIHelpBtn");
-        Assert.True(Shown("Mainmenu"));
-        Assert.False(Shown("Inventory"));
+        Assert.True(Game.Active("Mainmenu"));
+        Assert.False(Game.Active("Inventory"));
         Game.Play("click InventoryBtn");
-        Assert.True(Shown("Inventory"));
+        Assert.True(Game.Active("Inventory"));
     }
 
     [Fact]
@@ -47,7 +45,7 @@ public class MenuTests
         Vector3 first = Avatar;
         Game.Play("walk 0 -1 1", "click GameUIHelpBtn", "click LoadGameBtn2", "wait 1");
         Assert.Equal(first, Avatar);
-        Assert.False(Shown("Mainmenu"));
+        Assert.False(Game.Active("Mainmenu"));
         Game.Log.Clear();
         Game.Play("walk -1 0 1", "click GameUIHelpBtn", "click SaveGameBtn2");
         Assert.Contains("Gamesave Success!", Game.Log);
@@ -72,7 +70,7 @@ public class MenuTests
         Assert.Equal("HackerGuy", label.text);
         Game.Play("click ForwardBtn", "click SelectBtn", "wait 1");
         Assert.Equal("GameMain", Scene);
-        Assert.False(Shown("PlayerMenu"));
+        Assert.False(Game.Active("PlayerMenu"));
         Assert.Equal(1UL, Game.Player.playerPkg.PlayerData.Prefab);
         Assert.Equal(GameObject.FindWithTag("NewGame").transform.Find("SpawnEnter").position, Avatar);
     }
@@ -86,7 +84,7 @@ public class MenuTests
         SignInAndLoad(id);
         Assert.Equal("bldg_10_floor_1_scene", Scene);
         Assert.Equal(saved, Avatar);
-        Assert.Equal(new[] { 1 }, Inventory.InventoryItems);
+        Assert.Equal(new[] { 1 }, Game.Inventory.InventoryItems);
         Assert.True(Placed("password") && Placed("female_npc"));
         Game.Play("enter OuterDoorTrigger");
         Assert.False(Placed("usb"));
@@ -101,7 +99,7 @@ public class MenuTests
         Assert.Equal("GameMain", Scene);
         Assert.Equal(GameObject.FindWithTag("NewGame").transform.Find("SpawnEnter").position, Avatar);
         Assert.True(Placed("usb"));
-        Assert.Empty(Inventory.InventoryItems);
+        Assert.Empty(Game.Inventory.InventoryItems);
     }
 
     [Fact]

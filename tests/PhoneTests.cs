@@ -9,31 +9,28 @@ public class PhoneTests
     const int Usb = 0, Sms = 6, Duo = 7, Question = 8, NoticeEmail = 11, PhishEmail = 12, Crypto = 14;
     const string Solved = "It looks like I already solved this one.";
 
-    static string Shown(string name) => Game.Find<Text>(name).text;
 
-    static bool Done(int index) => !Game.Player.playerPkg.WorldItems.List[index].Enabled;
 
-    static bool Open(string name) => GameObject.Find(name) != null;
 
     [Fact]
     public void TextMessageReportPassesIgnoreFailsAndASolvedOneSaysSo()
     {
         Game.NewGame();
         Game.Play("enter PhoneTrigger#1", "key Return");
-        Assert.Equal("From: +1 555 0100", Shown("PhoneFrom"));
+        Assert.Equal("From: +1 555 0100", Game.TextOf("PhoneFrom"));
         Game.Play("click TxtShowBtn");
-        Assert.Equal("Your parcel is held. Pay the fee at http://parcel-fee.example/pay", Shown("PhoneDialogText"));
+        Assert.Equal("Your parcel is held. Pay the fee at http://parcel-fee.example/pay", Game.TextOf("PhoneDialogText"));
         Game.Play("click TxtIgnoreBtn");
-        Assert.Equal("[FAIL]", Shown("PhoneResult"));
-        Assert.False(Done(Sms));
+        Assert.Equal("[FAIL]", Game.TextOf("PhoneResult"));
+        Assert.False(Game.Done(Sms));
         Game.Play("click TxtShowBtn", "click TxtReportBtn");
-        Assert.Equal("[PASS]", Shown("PhoneResult"));
-        Assert.True(Done(Sms));
-        Assert.Equal("1|1", Shown("SmsProgress"));
+        Assert.Equal("[PASS]", Game.TextOf("PhoneResult"));
+        Assert.True(Game.Done(Sms));
+        Assert.Equal("1|1", Game.TextOf("SmsProgress"));
 
         Game.Play("click PhoneExitBtn", "enter PhoneTrigger#1", "key Return");
-        Assert.False(Open("PhoneMenu"));
-        Assert.Equal(Solved, Shown("DialogText"));
+        Assert.False(Game.Active("PhoneMenu"));
+        Assert.Equal(Solved, Game.TextOf("DialogText"));
     }
 
     [Fact]
@@ -41,12 +38,12 @@ public class PhoneTests
     {
         Game.NewGame();
         Game.Play("enter PhoneTrigger#2", "key Return", "click DuoReportBtn");
-        Assert.Equal("[FAIL]", Shown("PhoneResult"));
-        Assert.False(Open("DuoMenu"));
-        Assert.False(Done(Duo));
+        Assert.Equal("[FAIL]", Game.TextOf("PhoneResult"));
+        Assert.False(Game.Active("DuoMenu"));
+        Assert.False(Game.Done(Duo));
         Game.Play("click PhoneExitBtn", "enter PhoneTrigger#2", "key Return", "click DuoIgnoreBtn");
-        Assert.Equal("[PASS]", Shown("PhoneResult"));
-        Assert.True(Done(Duo));
+        Assert.Equal("[PASS]", Game.TextOf("PhoneResult"));
+        Assert.True(Game.Done(Duo));
     }
 
     [Fact]
@@ -54,20 +51,20 @@ public class PhoneTests
     {
         Game.NewGame();
         Game.Play("enter question", "key Return");
-        Assert.Equal("Which sign best marks a fake news story?", Shown("QuestionText"));
-        Assert.Equal("No sources, only outrage", Shown("AnswerBText"));
-        Assert.Equal("Several quoted experts", Shown("AnswerDText"));
+        Assert.Equal("Which sign best marks a fake news story?", Game.TextOf("QuestionText"));
+        Assert.Equal("No sources, only outrage", Game.TextOf("AnswerBText"));
+        Assert.Equal("Several quoted experts", Game.TextOf("AnswerDText"));
         Game.Play("click AnswerA");
-        Assert.Equal("[FAIL]", Shown("QuestionResult"));
-        Assert.False(Done(Question));
+        Assert.Equal("[FAIL]", Game.TextOf("QuestionResult"));
+        Assert.False(Game.Done(Question));
         Game.Play("click AnswerB");
-        Assert.Equal("[PASS]", Shown("QuestionResult"));
-        Assert.True(Done(Question));
-        Assert.Equal("1|2", Shown("CryptoProgress"));
+        Assert.Equal("[PASS]", Game.TextOf("QuestionResult"));
+        Assert.True(Game.Done(Question));
+        Assert.Equal("1|2", Game.TextOf("CryptoProgress"));
 
         Game.Play("enter question", "key Return");
-        Assert.False(Open("QuestionBox"));
-        Assert.Equal(Solved, Shown("DialogText"));
+        Assert.False(Game.Active("QuestionBox"));
+        Assert.Equal(Solved, Game.TextOf("DialogText"));
     }
 
     [Fact]
@@ -81,9 +78,9 @@ public class PhoneTests
             item.Question.Answer = answer;
             if (answer.Length > 1) { item.Question.Choices.Clear(); item.Question.Choices.Add(new[] { "True", "False" }); }
             Game.Play("enter question", "key Return");
-            Assert.Equal(answer.Length == 1, Open("AnswerC"));
+            Assert.Equal(answer.Length == 1, Game.Active("AnswerC"));
             Game.Play("click " + button);
-            Assert.Equal("[PASS]", Shown("QuestionResult"));
+            Assert.Equal("[PASS]", Game.TextOf("QuestionResult"));
             Game.Play("click QuestionExitBtn");
         }
     }
@@ -99,20 +96,20 @@ public class PhoneTests
         Assert.False(playerCam.activeSelf);
         Assert.True(device.VirtualCamera.activeSelf);
         Game.Play("wait 1");
-        Assert.Equal("Captured Flags ...\n\nflag{smishing_reported}\n", Shown("FlagsText"));
-        Assert.Equal("1|5", Shown("CounterText"));
+        Assert.Equal("Captured Flags ...\n\nflag{smishing_reported}\n", Game.TextOf("FlagsText"));
+        Assert.Equal("1|5", Game.TextOf("CounterText"));
         Assert.Equal(0.2f, Game.Find<Image>("Fillbar").fillAmount, 3);
-        Assert.False(Open("FinalFlagMenu"));
+        Assert.False(Game.Active("FinalFlagMenu"));
 
         Game.Play("click HackatronExitBtn");
-        Assert.False(Open("HackatronMenu"));
+        Assert.False(Game.Active("HackatronMenu"));
         Assert.True(playerCam.activeSelf);
         Assert.False(device.VirtualCamera.activeSelf);
 
         foreach (int index in new[] { Usb, Question, NoticeEmail, PhishEmail, Crypto }) player.SetWorldItemByIndex(index);
         Game.Play("key Return", "wait 1");
-        Assert.False(Open("FlagMenu"));
-        Assert.Equal("flag{all_flags_captured}", Shown("FinalFlagText"));
-        Assert.Equal("6|6", Shown("CounterText"));
+        Assert.False(Game.Active("FlagMenu"));
+        Assert.Equal("flag{all_flags_captured}", Game.TextOf("FinalFlagText"));
+        Assert.Equal("6|6", Game.TextOf("CounterText"));
     }
 }

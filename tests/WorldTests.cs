@@ -6,14 +6,13 @@ using Xunit;
 // The world jobs: doors, picking up, the inventory, dialogs, NPCs, the Gsoc characters and doors.
 public class WorldTests
 {
-    static InventoryManager Inventory => GameUIManager.Instance.InventoryMenu.GetComponent<InventoryManager>();
     static DialogManager Dialog => GameUIManager.Instance.GetComponent<DialogManager>();
     static GameProtobuf.WorldItem Item(int index) => Game.Player.playerPkg.WorldItems.List[index];
     static GameObject Avatar => GameObject.FindWithTag("Player");
     static GameObject Thing(string name) => Object.FindObjectsOfType<WorldItem>().FirstOrDefault(w => w.name.Replace("(Clone)", "") == name)?.gameObject;
     static Vector3 At(string name) => Thing(name).transform.position;
     static Vector3 Spawn(string door) => GameObject.Find(door).transform.Find("SpawnEnter").position;
-    static string[] Slots => Enumerable.Range(1, 9).Select(i => Inventory.transform.Find("InventorySlot_" + i))
+    static string[] Slots => Enumerable.Range(1, 9).Select(i => Game.Inventory.transform.Find("InventorySlot_" + i))
         .Where(s => s.Find("Item") != null).Select(s => s.name).ToArray();
 
     static void PickUp(params string[] items)
@@ -50,7 +49,7 @@ public class WorldTests
     {
         Game.NewGame();
         PickUp("usb", "cloud", "wifi", "badge", "phone");
-        Assert.Equal(new[] { 1, 2, 3, 16, 17 }, Inventory.InventoryItems);
+        Assert.Equal(new[] { 1, 2, 3, 16, 17 }, Game.Inventory.InventoryItems);
         Assert.Equal(new long[] { 0, 1, 2, 3, 4 }, Game.Player.playerPkg.PlayerData.Inventory);
         Assert.Equal(5, Slots.Length);
         Assert.Null(Thing("usb"));
@@ -76,7 +75,7 @@ public class WorldTests
         Player player = Game.NewGame();
         PickUp("usb", "cloud", "wifi");
         Game.Play("click InventoryBtn", "click InventorySlot_2/ExitButton");
-        Assert.Equal(new[] { 1, 3 }, Inventory.InventoryItems);
+        Assert.Equal(new[] { 1, 3 }, Game.Inventory.InventoryItems);
         Assert.Equal(new long[] { 0, 2 }, player.playerPkg.PlayerData.Inventory);
         Assert.Equal(new[] { "InventorySlot_1", "InventorySlot_2" }, Slots);
         Assert.Equal(Avatar.transform.position + new Vector3(0, 0.5f, 0), At("cloud"));
@@ -87,7 +86,7 @@ public class WorldTests
 
         Game.Play("enter GsocCharacter", "key Return", "click InventorySlot_1/ExitButton");
         Assert.False(Item(0).Enabled);
-        Assert.Equal(new[] { 3, 2 }, Inventory.InventoryItems);
+        Assert.Equal(new[] { 3, 2 }, Game.Inventory.InventoryItems);
         Assert.Equal("1|1", Game.Find<UnityEngine.UI.Text>("UsbProgress").text);
 
         string id = player.NetworkplayerId;
@@ -95,7 +94,7 @@ public class WorldTests
         Assert.Contains("Gamesave Success!", Game.Log);
         Game.Start(id);
         Game.Play("click LoginBtn", "click LoadGameBtn", "wait 1");
-        Assert.Equal(new[] { 3, 2 }, Inventory.InventoryItems);
+        Assert.Equal(new[] { 3, 2 }, Game.Inventory.InventoryItems);
         Assert.Equal(new[] { "InventorySlot_1", "InventorySlot_2" }, Slots);
     }
 
@@ -170,11 +169,11 @@ public class WorldTests
 
         Game.Play("enter GsocCharacter", "key Return");
         Assert.Equal("How can I help you? Is there something you want to give", Dialog.textDisplay.text);
-        Assert.True(Inventory.gameObject.activeSelf && Inventory.DropReady);
+        Assert.True(Game.Inventory.gameObject.activeSelf && Game.Inventory.DropReady);
         Game.Play("click ExitButton", "leave GsocCharacter");
         Assert.False(Item(3).Enabled);
-        Assert.Empty(Inventory.InventoryItems);
-        Assert.False(Inventory.DropReady);
+        Assert.Empty(Game.Inventory.InventoryItems);
+        Assert.False(Game.Inventory.DropReady);
 
         Game.Play("enter GsocBadge", "key Return");
         Assert.Equal(giver.dialogA, Dialog.textDisplay.text);
