@@ -252,7 +252,7 @@ public class Player : NetworkBehaviour
         for (int i = 0; i < playerPkg.WorldItems.List.Count; i++)
         {
             GameProtobuf.WorldItem item = playerPkg.WorldItems.List[i];
-            if (!item.Enabled || item.TargetName != desk)
+            if (!item.Enabled || item.TargetName != desk || item.Transform?.CurrentScene != scene)
             {
                 continue;
             }

@@ -29,7 +29,7 @@ public class DeskTests
         GameObject playerCam = GameObject.FindWithTag("PlayerCamera");
         DeskTrigger desk = Game.Find<DeskTrigger>("Desk1");
         player.playerPkg.WorldItems.List[Crypto].TargetName = "Desk2";
-        player.playerPkg.WorldItems.List[Jello].Enabled = false;
+        player.playerPkg.WorldItems.List[Jello].Transform.CurrentScene = "bldg_12_floor_1_scene";
         Game.Play("enter Desk1", "key Return");
         Assert.False(playerCam.activeSelf);
         Assert.True(desk.VirtualCamera.activeSelf);
