@@ -12,13 +12,12 @@ namespace Facebook.Unity
     public delegate void HideUnityDelegate(bool isUnityShown);
     public delegate void FacebookDelegate<T>(T result) where T : IResult;
 
-    public enum HttpMethod { GET, POST, DELETE }
+    public enum HttpMethod { GET }
 
     public interface IResult
     {
         string Error { get; }
         string RawResult { get; }
-        bool Cancelled { get; }
     }
 
     public interface ILoginResult : IResult { }
@@ -29,7 +28,6 @@ namespace Facebook.Unity
     {
         public string Error { get; set; }
         public string RawResult { get; set; }
-        public bool Cancelled { get; set; }
     }
 
     public class AccessToken
@@ -67,7 +65,7 @@ namespace Facebook.Unity
             string userId = Arg("FBUSERID");
             AccessToken.CurrentAccessToken = string.IsNullOrEmpty(userId) ? null
                 : new AccessToken { UserId = userId, Permissions = (permissions ?? Enumerable.Empty<string>()).ToList() };
-            callback?.Invoke(new Result { Cancelled = !IsLoggedIn });
+            callback?.Invoke(new Result());
         }
 
         // Answers "/me?fields=..." with the signed-in user's requested fields; anything else is an error.

@@ -66,8 +66,7 @@ namespace Mirror
             NetworkIdentity identity = player.GetComponent<NetworkIdentity>();
             if (identity == null) identity = player.AddComponent<NetworkIdentity>();
             identity.netId = nextNetId++;
-            identity.isServer = identity.isClient = identity.isLocalPlayer = true;
-            identity.connectionToClient = conn;
+            identity.isClient = identity.isLocalPlayer = true;
             spawned[identity.netId] = identity;
             conn.identity = identity;
             if (NetworkClient.connection != null && NetworkClient.connection.toServer == conn)
@@ -92,8 +91,6 @@ namespace Mirror
     public static class NetworkClient
     {
         public static NetworkConnection connection { get; internal set; }
-        public static bool active => connection != null;
-        public static bool isConnected => connection != null && connection.toServer != null;
     }
 
     public class NetworkManager : MonoBehaviour
@@ -102,7 +99,6 @@ namespace Mirror
         public string networkAddress = "localhost";
         public GameObject playerPrefab;
         public string onlineScene = "";
-        public string offlineScene = "";
 
         public virtual void Awake()
         {
@@ -119,12 +115,6 @@ namespace Mirror
         {
             NetworkServer.Listen();
             OnStartServer();
-        }
-
-        public void StopServer()
-        {
-            StopClient();
-            NetworkServer.Shutdown();
         }
 
         // Reaches the server of this process when the address is this machine; otherwise the client is
@@ -184,9 +174,7 @@ namespace Mirror
     {
         public uint netId { get; internal set; }
         public bool isLocalPlayer { get; internal set; }
-        public bool isServer { get; internal set; }
         public bool isClient { get; internal set; }
-        public NetworkConnection connectionToClient { get; internal set; }
         public NetworkBehaviour[] NetworkBehaviours => GetComponents<NetworkBehaviour>();
     }
 
@@ -195,9 +183,7 @@ namespace Mirror
         public NetworkIdentity netIdentity => GetComponent<NetworkIdentity>();
         public uint netId => netIdentity != null ? netIdentity.netId : 0;
         public bool isLocalPlayer => netIdentity != null && netIdentity.isLocalPlayer;
-        public bool isServer => netIdentity != null && netIdentity.isServer;
         public bool isClient => netIdentity != null && netIdentity.isClient;
-        public NetworkConnection connectionToClient => netIdentity != null ? netIdentity.connectionToClient : null;
 
         public struct NetworkBehaviourSyncVar
         {
@@ -213,22 +199,13 @@ namespace Mirror
     }
 
     [AttributeUsage(AttributeTargets.Field)]
-    public class SyncVarAttribute : Attribute { public string hook; }
+    public class SyncVarAttribute : Attribute { }
 
     [AttributeUsage(AttributeTargets.Method)]
-    public class CommandAttribute : Attribute { public bool requiresAuthority = true; }
+    public class CommandAttribute : Attribute { }
 
     [AttributeUsage(AttributeTargets.Method)]
-    public class ClientRpcAttribute : Attribute { public bool includeOwner = true; }
-
-    [AttributeUsage(AttributeTargets.Method)]
-    public class TargetRpcAttribute : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Method)]
-    public class ServerAttribute : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Method)]
-    public class ClientAttribute : Attribute { }
+    public class ClientRpcAttribute : Attribute { }
 
     public enum SceneOperation : byte { Normal, LoadAdditive, UnloadAdditive }
 

@@ -20,9 +20,6 @@ namespace Mirror
 
         public NetworkWriter() { writer = new BinaryWriter(stream); }
 
-        public byte[] buffer => stream.GetBuffer();
-        public int Position => (int)stream.Position;
-        public byte[] ToArray() => stream.ToArray();
         public ArraySegment<byte> ToArraySegment() => new ArraySegment<byte>(stream.GetBuffer(), 0, (int)stream.Length);
     }
 
@@ -30,14 +27,10 @@ namespace Mirror
     {
         internal readonly BinaryReader reader;
 
-        public NetworkReader(byte[] bytes) : this(new ArraySegment<byte>(bytes)) { }
-
         public NetworkReader(ArraySegment<byte> segment)
         {
             reader = new BinaryReader(new MemoryStream(segment.Array ?? Array.Empty<byte>(), segment.Offset, segment.Count, false));
         }
-
-        public int Position => (int)reader.BaseStream.Position;
     }
 
     public static class NetworkWriterExtensions

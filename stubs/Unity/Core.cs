@@ -259,7 +259,6 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) => Host.StartCoroutine(this, routine);
         public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in Host.coroutines) if (c.owner == this && c.root == routine) c.done = true; }
         public void StopCoroutine(Coroutine routine) { if (routine is not null) routine.done = true; }
-        public void StopAllCoroutines() { foreach (Coroutine c in Host.coroutines) if (c.owner == this) c.done = true; }
         public void Invoke(string methodName, float time) => Host.invokes.Add((this, methodName, Time.time + time));
     }
 
@@ -295,7 +294,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Write(message, LogType.Log, "");
-        public static void LogWarning(object message) => Write(message, LogType.Warning, "");
         public static void LogError(object message) => Write(message, LogType.Error, "");
         public static void LogException(Exception exception) =>
             Write(exception.GetType().Name + ": " + exception.Message, LogType.Exception, exception.StackTrace ?? "");

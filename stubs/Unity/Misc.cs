@@ -106,7 +106,6 @@ namespace UnityEngine
                 return id;
             }
         }
-        public static Shader Find(string name) => new Shader { name = name };
     }
 
     public class Material : Object

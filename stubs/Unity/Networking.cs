@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
-using System.Text;
 
 namespace UnityEngine.Networking
 {
@@ -21,7 +20,6 @@ namespace UnityEngine.Networking
     public class DownloadHandler
     {
         public byte[] data { get; internal set; }
-        public string text => data == null ? null : Encoding.UTF8.GetString(data);
     }
 
     public class DownloadHandlerBuffer : DownloadHandler { }
@@ -32,10 +30,7 @@ namespace UnityEngine.Networking
         protected internal virtual bool ValidateCertificate(byte[] certificateData) => false;
     }
 
-    public class UnityWebRequestAsyncOperation : AsyncOperation
-    {
-        public UnityWebRequest webRequest { get; internal set; }
-    }
+    public class UnityWebRequestAsyncOperation : AsyncOperation { }
 
     public class UnityWebRequest : IDisposable
     {
@@ -52,7 +47,6 @@ namespace UnityEngine.Networking
         public CertificateHandler certificateHandler { get; set; }
         public Result result { get; private set; } = Result.InProgress;
         public long responseCode { get; private set; }
-        public string error { get; private set; }
 
         public void SetRequestHeader(string name, string value) => headers.Add(new KeyValuePair<string, string>(name, value));
 
@@ -74,15 +68,13 @@ namespace UnityEngine.Networking
                 responseCode = (long)response.StatusCode;
                 if (downloadHandler != null) downloadHandler.data = body.ToArray();
                 result = responseCode >= 400 ? Result.ProtocolError : Result.Success;
-                if (result == Result.ProtocolError) error = "HTTP/1.1 " + responseCode + " " + response.ReasonPhrase;
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 responseCode = 0;
                 result = Result.ConnectionError;
-                error = e.Message;
             }
-            return new UnityWebRequestAsyncOperation { webRequest = this, isDone = true };
+            return new UnityWebRequestAsyncOperation { isDone = true };
         }
 
         public void Dispose() { }
