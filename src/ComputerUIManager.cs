@@ -119,7 +119,10 @@ public class ComputerUIManager : MonoBehaviour
             target.SetActive(true);
             return;
         }
-        target.SetActive(true);
+        if(target == PopupMenu)
+        {
+            target.SetActive(true);
+        }
     }
 
     public void Lock()

@@ -3,7 +3,8 @@
  * it marks them as at the keyboard and subscribes StartCamera to their DeskEvent. StartCamera
  * swaps the tagged player camera for a Cinemachine virtual camera aimed at FollowTarget. Two
  * seconds later it shows the computer panel and reports this desk to the local Player. Leaving the
- * zone unsubscribes, restores the player camera and hides the panel.
+ * zone unsubscribes, cancels a panel still waiting to show, restores the player camera and hides
+ * the panel.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -114,8 +115,9 @@ public class DeskTrigger : MonoBehaviour
             {
                 PC.isAtKeyboard = false;
                 PC.DeskEvent -= StartCamera;
-                // Leaving always restores the camera and hides the panel, even if the desk was
-                // never used.
+                // Leaving cancels a panel still waiting to show, and always restores the camera
+                // and hides the panel, even if the desk was never used.
+                StopAllCoroutines();
                 resetMainCamera();
             }
         }

@@ -42,6 +42,7 @@ public class GameController : MonoBehaviour
         else if (Instance != this)
         {
             Destroy(this.gameObject);
+            return;
         }
 
         InitGame();
@@ -49,13 +50,13 @@ public class GameController : MonoBehaviour
 
     public void InitGame()
     {
-        var player = NetworkClient.connection.identity.GetComponent<Player>();
-        if (player.isClient)
+        var identity = NetworkClient.connection != null ? NetworkClient.connection.identity : null;
+        if (identity != null && identity.GetComponent<Player>().isClient)
         {
             Debug.Log("IS CLIENT");
         }
 
-        Transform spawnPoint = InitPlayerPosition.transform;
+        Transform spawnPoint = InitPlayerPosition != null ? InitPlayerPosition.transform : null;
 
         gamePlayer = spawnPoint != null
                ? Instantiate(playerPrefab, spawnPoint.position, spawnPoint.rotation)

@@ -49,7 +49,10 @@ public class HackatronTrigger : MonoBehaviour
 
     public void resetMainCamera()
     {
-        MainCamera = GameObject.FindGameObjectWithTag("PlayerCamera");
+        if (MainCamera == null)
+        {
+            MainCamera = GameObject.FindGameObjectWithTag("PlayerCamera");
+        }
         VirtualCamera.SetActive(false);
         MainCamera.SetActive(true);
     }
@@ -76,6 +79,7 @@ public class HackatronTrigger : MonoBehaviour
             {
                 controller.isAtHackatron = false;
                 controller.HackatronEvent -= StartCamera;
+                StopAllCoroutines();
                 resetMainCamera();
             }
         }

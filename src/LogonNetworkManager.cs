@@ -79,12 +79,15 @@ public class LogonNetworkManager : NetworkManager
 
     public override void OnServerDisconnect(NetworkConnection conn)
     {
-        foreach (NetworkBehaviour networkBehaviours in conn.identity.NetworkBehaviours)
+        if (conn.identity != null)
         {
-            Player player = networkBehaviours.gameObject.GetComponent<Player>();
-            if (player != null)
+            foreach (NetworkBehaviour networkBehaviours in conn.identity.NetworkBehaviours)
             {
-                Debug.Log("SERVER CLIENT DISCONNECT " + player.playerName + "," + player.playerId);
+                Player player = networkBehaviours.gameObject.GetComponent<Player>();
+                if (player != null)
+                {
+                    Debug.Log("SERVER CLIENT DISCONNECT " + player.playerName + "," + player.playerId);
+                }
             }
         }
 

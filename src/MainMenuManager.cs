@@ -272,6 +272,11 @@ public class MainMenuManager : MonoBehaviour {
 
     private void OnDestroy()
     {
+        Player.OnCheck -= OnPlayerCheck;
+        Player.OnNewGameCreate -= OnNewGame;
+        Player.OnLoadGame -= OnLoadGame;
+        Player.OnSaveGame -= OnSaveGame;
+
         NewGameBtn.onClick.RemoveAllListeners();
         LoadGameBtn.onClick.RemoveAllListeners();
         SaveGameBtn.onClick.RemoveAllListeners();

@@ -57,8 +57,8 @@ public class SceneChanger : MonoBehaviour
         new SceneMapping() { previousScene = "bldg_16_floor_2_scene", previousTarget = "OuterDoorTrigger", currentScene = "GameMain", currentTarget = "bldg_16_14_bridge"},
         new SceneMapping() { previousScene = "GameMain", previousTarget = "bldg_16_innerenter", currentScene = "bldg_16_floor_1_scene", currentTarget = "InnerDoor"},
         new SceneMapping() { previousScene = "GameMain", previousTarget = "bldg_16_enter", currentScene = "bldg_16_floor_1_scene", currentTarget = "OuterDoor"},
-        new SceneMapping() { previousScene = "GameMain", previousTarget = "bldg_16_17_bridge", currentScene = "bldg_16_floor_2_scene", currentTarget = "OuterDoor"},
-        new SceneMapping() { previousScene = "GameMain", previousTarget = "bldg_16_14_bridge", currentScene = "bldg_16_floor_2_scene", currentTarget = "InnerDoor"},
+        new SceneMapping() { previousScene = "GameMain", previousTarget = "bldg_16_17_bridge", currentScene = "bldg_16_floor_2_scene", currentTarget = "InnerDoor"},
+        new SceneMapping() { previousScene = "GameMain", previousTarget = "bldg_16_14_bridge", currentScene = "bldg_16_floor_2_scene", currentTarget = "OuterDoor"},
 
         new SceneMapping() { previousScene = "bldg_14_floor_1_scene", previousTarget = "InnerDoorTrigger", currentScene = "GameMain", currentTarget = "bldg_14_innerenter"},
         new SceneMapping() { previousScene = "bldg_14_floor_1_scene", previousTarget = "OuterDoorTrigger", currentScene = "GameMain", currentTarget = "bldg_14_enter"},

@@ -129,6 +129,11 @@ public class WorldItemManager : MonoBehaviour
         // Runs after every scene load, so each scene's saved states are rebuilt when it opens.
         SceneManager.sceneLoaded += WolrdItemOnSceneLoaded;
     }
+
+    void OnDisable()
+    {
+        SceneManager.sceneLoaded -= WolrdItemOnSceneLoaded;
+    }
     private void WolrdItemOnSceneLoaded(Scene scene, LoadSceneMode mode){
         if (NetworkClient.connection == null || NetworkClient.connection.identity == null) {return;}
 
@@ -231,7 +236,7 @@ public class WorldItemManager : MonoBehaviour
                  if (w.Kind==12 || w.Kind==4){
                      item.GetComponent<PhoneTrigger>().ItemIndex=w.index;
                      wi.ItemKind=w.Kind;
-                 } else if (wi.ItemKind==10){
+                 } else if (w.Kind==10){
                      item.GetComponent<QuestionTrigger>().ItemIndex=w.index;
                  } else if (w.Kind==9 || w.Kind==13){
                      NpcMovement nm=item.GetComponent<NpcMovement>();

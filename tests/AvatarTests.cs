@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -76,6 +77,11 @@ public class AvatarTests
         Assert.Same(GameObject.FindWithTag("WorldItemManager"), controller.WorldItemManager);
         Assert.Same(Game.Player, controller.networkPlayer);
 
+        // A second GameController, as when the scene loads again, spawns nothing.
+        SceneManager.LoadScene("MainMenu");
+        Program.Run(0.5f);
+        Assert.Single(Object.FindObjectsOfType<ThirdPersonMovement>());
+
         controller.ResetGame();
         Assert.True(avatar == null);
         Assert.Same(GameObject.FindWithTag("Player"), controller.gamePlayer);
@@ -84,6 +90,19 @@ public class AvatarTests
         foreach (string tag in new[] { "Player", "GameUI", "SceneChanger", "WorldItemManager" })
         {
             Assert.Null(GameObject.FindWithTag(tag));
+        }
+
+        // The destroyed menu no longer answers the player's events.
+        Game.Log.Clear();
+        Game.Player.CheckReceive(true);
+        Assert.DoesNotContain("OnPlayerCheck", Game.Log);
+
+        // With no network player, InitGame still spawns the game.
+        Game.Play("quit");
+        controller.InitGame();
+        foreach (string tag in new[] { "Player", "GameUI", "SceneChanger", "WorldItemManager" })
+        {
+            Assert.NotNull(GameObject.FindWithTag(tag));
         }
     }
 }

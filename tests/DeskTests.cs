@@ -46,6 +46,11 @@ public class DeskTests
         Assert.True(playerCam.activeSelf);
         Assert.False(desk.VirtualCamera.activeSelf);
         Assert.False(desk.ComputerUIMenu.activeSelf);
+
+        // Leaving before the panel shows cancels it.
+        Game.Play("enter Desk1", "key Return", "leave Desk1", "wait 2");
+        Assert.False(desk.ComputerUIMenu.activeSelf);
+        Assert.True(playerCam.activeSelf);
     }
 
     [Fact]
@@ -108,11 +113,15 @@ public class DeskTests
         Revisit();
         ComputerUIManager computer = Game.Find<ComputerUIManager>("ComputerUI");
         Assert.True(computer.IsLocked);
+        Game.Play("click EmailOpenBtn");
+        Assert.False(Game.Active("EmailMenu"));
         Game.Play("click PopupSubmitBtn");
         Assert.Contains("POPMENU: Choose Password", Game.Log);
         Assert.True(computer.IsLocked);
         Game.Play("click PopupOpenBtn", "choose PasswordDropdown 1", "click PopupSubmitBtn");
         Assert.False(computer.IsLocked);
+        Game.Play("click EmailOpenBtn");
+        Assert.True(Game.Active("EmailMenu"));
     }
 
     [Fact]

@@ -111,5 +111,13 @@ public class PhoneTests
         Assert.False(Game.Active("FlagMenu"));
         Assert.Equal("flag{all_flags_captured}", Game.TextOf("FinalFlagText"));
         Assert.Equal("6|6", Game.TextOf("CounterText"));
+
+        // Leaving with the menu open restores the camera; leaving before the menu shows cancels it.
+        Game.Play("leave Hacktron");
+        Assert.True(playerCam.activeSelf);
+        Assert.False(device.VirtualCamera.activeSelf);
+        Game.Play("click HackatronExitBtn", "enter Hacktron", "key Return", "leave Hacktron", "wait 1");
+        Assert.False(Game.Active("HackatronMenu"));
+        Assert.True(playerCam.activeSelf);
     }
 }

@@ -95,5 +95,8 @@ public class SignInTests
         Game.Play("quit");
         Assert.Contains("SERVER CLIENT DISCONNECT Ada,4242", Game.Log);
         Assert.True(player == null);
+
+        // A client that leaves before it has a player.
+        Assert.Null(Record.Exception(() => Object.FindObjectOfType<LogonNetworkManager>().OnServerDisconnect(new NetworkConnection(1))));
     }
 }

@@ -42,6 +42,12 @@ public class WorldTests
         Assert.True(Vector3.Distance(zuck, At("zuck_npc")) < 0.5f);
         Assert.Equal(new Vector3(5, 0, 10), At("usb"));
         Assert.Null(Thing("password"));
+
+        // Building 16's second floor: out by its inner door onto a bridge, back over it to that door.
+        Game.Play("enter bldg_16_enter", "enter upstairs_level1", "enter InnerDoorTrigger");
+        Assert.Equal(Spawn("bldg_16_17_bridge"), Avatar.transform.position);
+        Game.Play("enter bldg_16_17_bridge");
+        Assert.Equal(Spawn("InnerDoor"), Avatar.transform.position);
     }
 
     [Fact]

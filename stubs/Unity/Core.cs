@@ -259,6 +259,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) => Host.StartCoroutine(this, routine);
         public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in Host.coroutines) if (c.owner == this && c.root == routine) c.done = true; }
         public void StopCoroutine(Coroutine routine) { if (routine is not null) routine.done = true; }
+        public void StopAllCoroutines() { foreach (Coroutine c in Host.coroutines) if (c.owner == this) c.done = true; }
         public void Invoke(string methodName, float time) => Host.invokes.Add((this, methodName, Time.time + time));
     }
 
