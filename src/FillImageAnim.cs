@@ -29,6 +29,11 @@ public class FillImageAnim : MonoBehaviour
         Invoke("Delay", 0.2f);
     }
 
+    private void OnDisable()
+    {
+        loadingFill.fillAmount = defaultFill;
+    }
+
     private void Delay()
     {
         StartCoroutine(loading());

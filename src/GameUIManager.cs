@@ -28,6 +28,7 @@ public class GameUIManager : MonoBehaviour
         else if (Instance != this)
         {
             Destroy(this.gameObject);
+            return;
         }
 
         Instance.HelpMenuBtn.onClick.AddListener(() =>
@@ -60,6 +61,11 @@ public class GameUIManager : MonoBehaviour
     private void OnEnable()
     {
         SceneManager.sceneLoaded += GameUIOnSceneLoaded;
+    }
+
+    private void OnDisable()
+    {
+        SceneManager.sceneLoaded -= GameUIOnSceneLoaded;
     }
 
     private void GameUIOnSceneLoaded(Scene scene, LoadSceneMode mode)

@@ -259,7 +259,7 @@ public class InventoryManager : MonoBehaviour {
 
     public bool AddItem(int kind, int index)
     {
-        if (InventoryItems.Count > 9)
+        if (InventoryItems.Count >= 9)
         {
             return false;
         }

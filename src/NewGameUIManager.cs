@@ -201,7 +201,7 @@ public class NewGameUIManager : MonoBehaviour
 
     private void OpenMenu()
     {
-        gameObject.SetActive(false);
+        gameObject.SetActive(true);
     }
 
     private void OnDisable()
