@@ -86,8 +86,9 @@ public class AvatarTests
         Assert.True(avatar == null);
         Assert.Same(GameObject.FindWithTag("Player"), controller.gamePlayer);
 
+        string[] spawnedTags = new[] { "Player", "GameUI", "SceneChanger", "WorldItemManager" };
         controller.ResetMenu();
-        foreach (string tag in new[] { "Player", "GameUI", "SceneChanger", "WorldItemManager" })
+        foreach (string tag in spawnedTags)
         {
             Assert.Null(GameObject.FindWithTag(tag));
         }
@@ -100,7 +101,7 @@ public class AvatarTests
         // With no network player, InitGame still spawns the game.
         Game.Play("quit");
         controller.InitGame();
-        foreach (string tag in new[] { "Player", "GameUI", "SceneChanger", "WorldItemManager" })
+        foreach (string tag in spawnedTags)
         {
             Assert.NotNull(GameObject.FindWithTag(tag));
         }
