@@ -62,9 +62,9 @@ public class GameController : MonoBehaviour
                ? Instantiate(playerPrefab, spawnPoint.position, spawnPoint.rotation)
                : Instantiate(playerPrefab, Vector3.zero, Quaternion.identity);
 
-        GameUI = Instantiate(GameUIPrefab, Vector3.zero, Quaternion.identity) as GameObject;
-        SceneChanger = Instantiate(SceneChangerPrefab, Vector3.zero, Quaternion.identity) as GameObject;
-        WorldItemManager = Instantiate(WorldItemManagerPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+        GameUI = Instantiate(GameUIPrefab, Vector3.zero, Quaternion.identity);
+        SceneChanger = Instantiate(SceneChangerPrefab, Vector3.zero, Quaternion.identity);
+        WorldItemManager = Instantiate(WorldItemManagerPrefab, Vector3.zero, Quaternion.identity);
 
         GameObject networkUI = GameObject.FindWithTag("NetworkPlayer");
         if(networkUI != null)
@@ -100,8 +100,7 @@ public class GameController : MonoBehaviour
         {
             DestroyImmediate(gamePlayer);
         }
-        GameObject newPlayer = Instantiate(playerPrefab, Vector3.zero, Quaternion.identity) as GameObject;
-        gamePlayer = newPlayer;
+        gamePlayer = Instantiate(playerPrefab, Vector3.zero, Quaternion.identity);
     }
 
     // Update is called once per frame

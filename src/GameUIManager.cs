@@ -54,7 +54,7 @@ public class GameUIManager : MonoBehaviour
         Instance.QuestionBox.gameObject.SetActive(false);
         Instance.PhoneMenu.gameObject.SetActive(false);
         Instance.HackatronMenu.gameObject.SetActive(false);
-        Instance.PlayerMenu.gameObject.SetActive(false);
+        Instance.PlayerMenu.SetActive(false);
         
     }
 
@@ -103,7 +103,7 @@ public class GameUIManager : MonoBehaviour
         Instance.QuestionBox.gameObject.SetActive(false);
         Instance.PhoneMenu.gameObject.SetActive(false);
         Instance.HackatronMenu.gameObject.SetActive(false);
-        Instance.PlayerMenu.gameObject.SetActive(false);
+        Instance.PlayerMenu.SetActive(false);
     }
 
 }

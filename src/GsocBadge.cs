@@ -79,7 +79,7 @@ public class GsocBadge : MonoBehaviour
                     }
                     if (!isBadgeInWorld)
                     {
-                        GameObject newBadge = Instantiate(badgePrefab, BadgeSpawnPoint.position, Quaternion.identity) as GameObject;
+                        GameObject newBadge = Instantiate(badgePrefab, BadgeSpawnPoint.position, Quaternion.identity);
                         newBadge.transform.parent = worldInst.transform;
 
                         dialog.SetDialogContent(dialogA);

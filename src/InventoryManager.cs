@@ -136,7 +136,7 @@ public class InventoryManager : MonoBehaviour {
             if (t != null)
             {
                 GameObject slot = t.gameObject;
-                Transform[] childs = slot.gameObject.GetComponentsInChildren<Transform>(true);
+                Transform[] childs = slot.GetComponentsInChildren<Transform>(true);
                 foreach (Transform child in childs)
                 {
                     if (child.gameObject.name == "Item")
@@ -209,8 +209,7 @@ public class InventoryManager : MonoBehaviour {
 
         if (DropReady && index >= 0)
         {
-            long fromIndex = InventoryItemsByIndex[index];
-            player.SetWorldItemByIndex((int)fromIndex);
+            player.SetWorldItemByIndex((int)InventoryItemsByIndex[index]);
         }
         else
         {
@@ -223,7 +222,7 @@ public class InventoryManager : MonoBehaviour {
             // to make it easy to add, clear, and destroy
             GameObject iObject = Instantiate(item.prefabObject,
                 new Vector3(playerObject.transform.position.x, playerObject.transform.position.y + 0.5f, playerObject.transform.position.z),
-                Quaternion.identity) as GameObject;
+                Quaternion.identity);
             iObject.transform.localScale = new Vector3(item.scale, item.scale, item.scale);
             iObject.GetComponent<WorldItem>().ItemIndex = (int)InventoryItemsByIndex[index];
             GameObject worldItemManagerObject = GameObject.FindWithTag("InstanceWorldItems");

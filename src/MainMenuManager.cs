@@ -132,7 +132,7 @@ public class MainMenuManager : MonoBehaviour {
         {
             return;
         }
-        gameUI.PlayerMenu.gameObject.SetActive(true);
+        gameUI.PlayerMenu.SetActive(true);
         SceneManager.LoadScene("NewGame");
     }
 
@@ -174,8 +174,6 @@ public class MainMenuManager : MonoBehaviour {
         if (NetworkClient.connection != null && NetworkClient.connection.identity != null)
         {
             Debug.Log("MAINMENU SaveGame");
-            Scene currentScene = SceneManager.GetActiveScene();
-            string sceneName = currentScene.name;
             Player player = NetworkClient.connection.identity.GetComponent<Player>();
             if (player != null)
             {

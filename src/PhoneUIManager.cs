@@ -7,7 +7,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using GameProtobuf;
-using Google.Protobuf.Collections;
 using Mirror;
 
 public class PhoneUIManager : MonoBehaviour
@@ -104,10 +103,9 @@ public class PhoneUIManager : MonoBehaviour
         // item and index are still stored.
         if (item.Type == 12)
         {
-            RepeatedField<DialogMap> dialogRF = item.Dialog;
             // A later entry with the same key overwrites an earlier one, and a missing key leaves
             // the previous item's text in place.
-            foreach (DialogMap mapItem in dialogRF)
+            foreach (DialogMap mapItem in item.Dialog)
             {
                 if (mapItem.Key == "from")
                 {

@@ -237,11 +237,11 @@ public class SceneChanger : MonoBehaviour
             return;
         }
 
-        Instance.spawnPoint = spawnAnchor.gameObject.transform.position;
+        Instance.spawnPoint = spawnAnchor.position;
         sceneLoaded = true;
 
         // called once the scene has finished loading; notifies listeners of the new spawn position
-        Instance.SpawnEvent?.Invoke(spawnAnchor.gameObject.transform.position);
+        Instance.SpawnEvent?.Invoke(spawnAnchor.position);
     }
 
     private string getSceneSpawnPoint()

@@ -75,7 +75,7 @@ namespace CommonUtils
                 using (MemoryStream stream = new MemoryStream(inData))
                 {
                     T outData = new T();
-                    (outData as IMessage).MergeFrom(stream);
+                    outData.MergeFrom(stream);
                     return outData;
                 }
             }
@@ -316,9 +316,9 @@ namespace CommonUtils
                 PlayerPackage playerPkg = ProtoDeserialize<PlayerPackage>(gameMsg.Data.ToByteArray());
                 player.playerPkg = playerPkg;
                 Debug.Log(player.playerPkg.PlayerData.Name);
-                byte[] Collections = ProtoSerialize<global::GameProtobuf.Collections>(player.playerPkg.Collections);
+                byte[] collections = ProtoSerialize(player.playerPkg.Collections);
 
-                player.CheckCollectionsReceive(Collections);
+                player.CheckCollectionsReceive(collections);
             }
         }
 
