@@ -81,9 +81,9 @@ public class LogonNetworkManager : NetworkManager
     {
         if (conn.identity != null)
         {
-            foreach (NetworkBehaviour networkBehaviours in conn.identity.NetworkBehaviours)
+            foreach (NetworkBehaviour networkBehaviour in conn.identity.NetworkBehaviours)
             {
-                Player player = networkBehaviours.gameObject.GetComponent<Player>();
+                Player player = networkBehaviour.gameObject.GetComponent<Player>();
                 if (player != null)
                 {
                     Debug.Log("SERVER CLIENT DISCONNECT " + player.playerName + "," + player.playerId);

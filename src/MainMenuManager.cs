@@ -234,7 +234,7 @@ public class MainMenuManager : MonoBehaviour {
                 (float)serverPlayer.Transform.Position[1],
                 (float)serverPlayer.Transform.Position[2]);
 
-            sceneChanger.LoadSceneFromeGameMenuPostion(serverPlayer.Transform.CurrentScene, position);
+            sceneChanger.LoadSceneFromGameMenuPosition(serverPlayer.Transform.CurrentScene, position);
         }
     }
 

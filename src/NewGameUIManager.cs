@@ -99,9 +99,9 @@ public class NewGameUIManager : MonoBehaviour
             return;
 
         GameObject playerMale = GameObject.Find("player_male");
-        GameObject playerFeMale = GameObject.Find("player_female");
+        GameObject playerFemale = GameObject.Find("player_female");
 
-        if (playerMale == null || playerFeMale == null)
+        if (playerMale == null || playerFemale == null)
             return;
 
         Transform[] maleChildren = playerMale.GetComponentsInChildren<Transform>();
@@ -113,7 +113,7 @@ public class NewGameUIManager : MonoBehaviour
             }
         }
 
-        Transform[] femaleChildren = playerFeMale.GetComponentsInChildren<Transform>();
+        Transform[] femaleChildren = playerFemale.GetComponentsInChildren<Transform>();
         foreach (Transform child in femaleChildren)
         {
             if (child.gameObject.name == "FollowTarget")

@@ -148,7 +148,7 @@ public class SceneChanger : MonoBehaviour
         StartCoroutine(coroutine);
     }
 
-    public void LoadSceneFromeGameMenuPostion(string targetName, Vector3 position)
+    public void LoadSceneFromGameMenuPosition(string targetName, Vector3 position)
     {
         SetPrevScene();
         coroutine = LoadLevelWithSpawnPoint(targetName, position);

@@ -127,14 +127,14 @@ public class WorldItemManager : MonoBehaviour
     void OnEnable()
     {
         // Runs after every scene load, so each scene's saved states are rebuilt when it opens.
-        SceneManager.sceneLoaded += WolrdItemOnSceneLoaded;
+        SceneManager.sceneLoaded += WorldItemOnSceneLoaded;
     }
 
     void OnDisable()
     {
-        SceneManager.sceneLoaded -= WolrdItemOnSceneLoaded;
+        SceneManager.sceneLoaded -= WorldItemOnSceneLoaded;
     }
-    private void WolrdItemOnSceneLoaded(Scene scene, LoadSceneMode mode){
+    private void WorldItemOnSceneLoaded(Scene scene, LoadSceneMode mode){
         if (NetworkClient.connection == null || NetworkClient.connection.identity == null) {return;}
 
         Player p=NetworkClient.connection.identity.GetComponent<Player>();
@@ -217,11 +217,11 @@ public class WorldItemManager : MonoBehaviour
                w.Scene=CurrentScene;
                wordItemStates[i]=w;
 
-               GameObject p2 = LookupPrefab(wordItemStates[i].Kind, wordItemStates[i].Name);
-               if (p2!=null){
+               GameObject prefab = LookupPrefab(wordItemStates[i].Kind, wordItemStates[i].Name);
+               if (prefab!=null){
                  // Restores the saved pose and scale, then hands the saved label, target and index
                  // to the WorldItem so that a later SaveChildren records the same values.
-                 GameObject item=Instantiate(p2,wordItemStates[i].position,wordItemStates[i].rotation); 
+                 GameObject item=Instantiate(prefab,wordItemStates[i].position,wordItemStates[i].rotation); 
                  item.transform.localScale=wordItemStates[i].localScale;
                  WorldItem wi=item.GetComponent<WorldItem>();
                  if (wi!=null){
