@@ -30,7 +30,7 @@ public class SecurityDoor : MonoBehaviour
         {
             foreach (int item in inventory.InventoryItems)
             {
-                if (item == 16)
+                if (item == (int)ItemKinds.BADGE)
                 {
                     securityBlocker.SetActive(false);
                     return;
