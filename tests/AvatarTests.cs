@@ -6,7 +6,6 @@ using Object = UnityEngine.Object;
 
 public class AvatarTests
 {
-
     [Fact]
     public void WalkJumpPickupAndWaveAnimateAndReachTheNetworkPlayer()
     {
@@ -46,7 +45,7 @@ public class AvatarTests
     public void FallingOffTheGroundShowsGameOverThenTheMenuAndClearsTheGame()
     {
         Player player = Game.NewGame();
-        InventoryManager inventory = GameUIManager.Instance.InventoryMenu.GetComponent<InventoryManager>();
+        InventoryManager inventory = Game.Inventory;
         Game.Play("enter wifi", "key C", "walk 1 0 44");
         Assert.Equal(new[] { 3 }, inventory.InventoryItems);
         Assert.Equal(0f, GameObject.FindWithTag("Player").transform.position.y);

@@ -149,19 +149,19 @@ public class LogicServerTests
         int[] open = player.playerPkg.WorldItems.List.Select((item, i) => item.IsCollection ? i : -1).Where(i => i >= 0).ToArray();
         Game.Play("enter Hacktron", "key Return", "wait 1");
         string[] slots = { "UsbProgress", "EmailProgress", "CryptoProgress", "SmsProgress" };
-        Assert.Equal(new[] { "0|1", "0|2", "0|2", "0|1" }, slots.Select(s => Game.Find<Text>(s).text));
+        Assert.Equal(new[] { "0|1", "0|2", "0|2", "0|1" }, slots.Select(s => Game.TextOf(s)));
 
         Game.Play("click HackatronExitBtn", "enter question", "key Return", "click AnswerB");
         Collection news = player.playerPkg.Collections.List.Single(c => c.Type == 10);
         Assert.Equal((1ul, 1ul, false, "flag{fake_news_spotted}"), (news.Ammount, news.Total, news.Enabled, news.Flag));
-        Assert.Equal("1|2", Game.Find<Text>("CryptoProgress").text);
+        Assert.Equal("1|2", Game.TextOf("CryptoProgress"));
         Assert.DoesNotContain(player.playerPkg.Collections.List, c => c.Type == 15);
 
-        foreach (int i in open.Where(i => player.playerPkg.WorldItems.List[i].Enabled))
+        foreach (int i in open.Where(i => !Game.Done(i)))
         {
             player.SetWorldItemByIndex(i);
         }
-        Assert.Equal(new[] { "1|1", "2|2", "2|2", "1|1" }, slots.Select(s => Game.Find<Text>(s).text));
+        Assert.Equal(new[] { "1|1", "2|2", "2|2", "1|1" }, slots.Select(s => Game.TextOf(s)));
         Assert.Equal("flag{all_flags_captured}", player.playerPkg.Collections.List.Single(c => c.Type == 15).Flag);
     }
 

@@ -9,9 +9,6 @@ public class PhoneTests
     const int Usb = 0, Sms = 6, Duo = 7, Question = 8, NoticeEmail = 11, PhishEmail = 12, Crypto = 14;
     const string Solved = "It looks like I already solved this one.";
 
-
-
-
     [Fact]
     public void TextMessageReportPassesIgnoreFailsAndASolvedOneSaysSo()
     {

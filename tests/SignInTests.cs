@@ -82,7 +82,7 @@ public class SignInTests
     {
         Game.Start("4242");
         Game.Play("type Hostname nohost.invalid", "click LoginBtn");
-        Assert.Equal("Connection0 Lost!", Game.Find<Text>("ClientText").text);
+        Assert.Equal("Connection0 Lost!", Game.TextOf("ClientText"));
         Assert.Null(NetworkClient.connection?.identity);
     }
 

@@ -93,7 +93,7 @@ public class WorldTests
         Game.Play("enter GsocCharacter", "key Return", "click InventorySlot_1/ExitButton");
         Assert.False(Item(0).Enabled);
         Assert.Equal(new[] { 3, 2 }, Game.Inventory.InventoryItems);
-        Assert.Equal("1|1", Game.Find<UnityEngine.UI.Text>("UsbProgress").text);
+        Assert.Equal("1|1", Game.TextOf("UsbProgress"));
 
         string id = player.NetworkplayerId;
         Game.Play("click GameUIHelpBtn", "click SaveGameBtn");
