@@ -16,9 +16,6 @@ public class DeskTests
         return player;
     }
 
-
-
-
     static void Revisit() => Game.Play("click ComputerExitBtn", "key Return", "wait 2");
 
     [Fact]
